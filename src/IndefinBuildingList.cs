@@ -551,7 +551,7 @@ public class IndefinBuildingList : MonoBehaviour
                     if (BI.everyMonth.IronGetEver >= 0)
                     {
                         // Positive amounts gain 5% per output level above 1. Level 1 gives x1.0
-                        // and level 5 gives x1.15.
+                        // and level 5 gives x1.2.
                         BI.everyMonth.IronGetEver = BI.everyMonth.IronGetEver * (OutputMutiLevel * 0.05f + 0.95f);
                     }
                     else
