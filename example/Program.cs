@@ -42,7 +42,7 @@ class Program
             generator.GenerateMap();
             Texture2D texture = (mode == MapGenerator.DrawMode.Mesh ? display.meshRenderer : display.textureRender).sharedMaterial.mainTexture;
             Vector3 scale = display.textureRender.transform.localScale;
-            Console.WriteLine($"{mode}: seed {generator.seed}, texture {texture.width}x{texture.height}, plane scale ({scale.x}, {scale.y}, {scale.z}), pixels {Pixel(texture, 0, 0)} {Pixel(texture, 24, 12)} {Pixel(texture, 47, 23)}");
+            Console.WriteLine($"{mode}: seed {generator.seed}, texture {texture.width}x{texture.height}, plane scale ({scale.x}, {scale.y}, {scale.z}), pixels {Pixel(texture, 5, 3)} {Pixel(texture, 30, 17)} {Pixel(texture, 47, 23)}");
         }
         Mesh terrain = display.meshFilter.sharedMesh;
         Console.WriteLine($"  terrain mesh: {terrain.vertices.Length} vertices, {terrain.triangles.Length / 3} triangles, {terrain.uv.Length} uv");
