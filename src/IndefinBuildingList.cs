@@ -697,14 +697,12 @@ public class IndefinBuildingList : MonoBehaviour
         Debug.Log("执行建筑数量计算");
 
         GameObject control = GameObject.Find("Control");
-        BuildingList BL = control.GetComponent<BuildingList>();
 
         // 999 means no map index is selected. In that case no counts change.
         if (gge.NowMapListIndex != 999)
         {
             List<MapList.Planet> Planetdata = GameObject.Find("GlobalEco").GetComponent<MapList>().all.data.planet_data;
             List[] BID = GameObject.Find("Control").GetComponent<BuildingInform>().building_data;
-            GameObject BuCo = GameObject.Find("Control");
 
             foreach (MapList.Chunk Chunk in Planetdata[gge.NowMapListIndex].chunk)
             {
@@ -717,7 +715,7 @@ public class IndefinBuildingList : MonoBehaviour
                         // building.
                         if (BP.buildingname == BID2.name)
                         {
-                            foreach (BuildingList.Building BLD2 in BuCo.GetComponent<BuildingList>().all.data)
+                            foreach (BuildingList.Building BLD2 in control.GetComponent<BuildingList>().all.data)
                             {
                                 if (BP.buildingname == BLD2.buildingname)
                                 {
@@ -736,9 +734,6 @@ public class IndefinBuildingList : MonoBehaviour
 
         Debug.Log("执行建筑数量计算");
 
-        BuildingList BL = GameObject.Find("Control").GetComponent<BuildingList>();
-
-        List<MapList.Sun_List> Sundata = globaleco.GetComponent<MapList>().all.data.sun_data;
         List[] BID = control.GetComponent<BuildingInform>().building_data;
         List_Solar[] BIS = GameObject.Find("Control").GetComponent<BuildingInformSolar>().building_data_Solar;
 
