@@ -702,7 +702,7 @@ public class IndefinBuildingList : MonoBehaviour
         if (gge.NowMapListIndex != 999)
         {
             List<MapList.Planet> Planetdata = GameObject.Find("GlobalEco").GetComponent<MapList>().all.data.planet_data;
-            List[] BID = GameObject.Find("Control").GetComponent<BuildingInform>().building_data;
+            List[] BID = control.GetComponent<BuildingInform>().building_data;
 
             foreach (MapList.Chunk Chunk in Planetdata[gge.NowMapListIndex].chunk)
             {
@@ -735,7 +735,7 @@ public class IndefinBuildingList : MonoBehaviour
         Debug.Log("执行建筑数量计算");
 
         List[] BID = control.GetComponent<BuildingInform>().building_data;
-        List_Solar[] BIS = GameObject.Find("Control").GetComponent<BuildingInformSolar>().building_data_Solar;
+        List_Solar[] BIS = control.GetComponent<BuildingInformSolar>().building_data_Solar;
 
         string NowWhere = gge.NowWhereAreAcutally;
 
